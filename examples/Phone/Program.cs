@@ -33,10 +33,10 @@ try
             case "type" when Find(parts[0]) is TextView field:
                 field.Text = parts.Length > 1 ? parts[1] : "";
                 break;
-            case "row" when Device.Find<ListView>("ListView") is ListView list && number >= 0 && number < list.Adapter.Count:
+            case "row" when Device.Find<ListView>("ListView") is { Adapter: not null } list && number >= 0 && number < list.Adapter.Count:
                 Device.Run(() => list.PerformItemClick(null, number, list.Adapter.GetItemId(number)));
                 break;
-            case "hold" when Device.Find<ListView>("ListView") is ListView list && number >= 0 && number < list.Adapter.Count:
+            case "hold" when Device.Find<ListView>("ListView") is { Adapter: not null } list && number >= 0 && number < list.Adapter.Count:
                 Offer(Device.Hold(number, parts.Length > 1 ? parts[1] : null), parts.Length > 1 ? parts[1] : null);
                 break;
             case "menu":
@@ -89,7 +89,7 @@ void Print(Activity activity, View view)
     var name = view.Id == -1 ? "" : activity.Resources.GetResourceEntryName(view.Id);
     switch (view)
     {
-        case ListView list:
+        case ListView { Adapter: not null } list:
             for (int i = 0; i < list.Adapter.Count; i++)
                 Console.WriteLine($"  row {i}: " + string.Join(" | ", Texts(list.Adapter.GetView(i, null, list))));
             break;

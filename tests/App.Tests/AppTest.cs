@@ -58,10 +58,11 @@ namespace App.Tests
 
         protected static string Screen => Device.Top.GetType().Name;
 
-        protected static string[] Rows()
+        // The text that each row of the list shows, through the adapter's row views.
+        protected static string[] Rows(int textId = nordaBex.Resource.Id.Text)
         {
             var list = Device.Find<ListView>("ListView");
-            return Enumerable.Range(0, list.Adapter.Count).Select(i => ((nordaBex.Portallar)list.Adapter.GetItem(i)).Baslik).ToArray();
+            return Enumerable.Range(0, list.Adapter.Count).Select(i => list.Adapter.GetView(i, null, list).FindViewById<TextView>(textId).Text).ToArray();
         }
 
         protected static void Row(int position)

@@ -32,8 +32,7 @@ namespace App.Tests
             Start();
             Row(1);
             Assert.Equal(new[] { "Kısa Film", "Belgesel", "Dailymotion Filmi" }, Rows());
-            Assert.Equal(new[] { "Kısa bir film", S(R.ttr42) }, Device.Find<ListView>("ListView").Adapter is HomeScreenAdapter a
-                ? new[] { a[0].Aciklama, a[1].Aciklama } : null);
+            Assert.Equal(new[] { "Kısa bir film", S(R.ttr42), "Dış sitedeki film" }, Rows(Resource.Id.Text1));
         }
 
         [Fact]
