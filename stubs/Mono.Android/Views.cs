@@ -70,9 +70,9 @@ namespace Android.Views
 
     public class Window
     {
-        public WindowManagerFlags Attributes { get; private set; }
         public View DecorView { get; internal set; }
-        public void AddFlags(WindowManagerFlags flags) => Attributes |= flags;
+        // A console has no status bar to hide.
+        public void AddFlags(WindowManagerFlags flags) { }
     }
 
     public interface IContextMenuContextMenuInfo { }
