@@ -79,7 +79,13 @@ namespace nordaBex
 						string strcon = root+"check/check.php?mac="+prefs.GetString ("android_id", "")+"&mail="+System.Uri.EscapeDataString (mail.Text)+"&parola="+System.Uri.EscapeDataString (parola.Text);
 						WebClient x = new WebClient ();
 						x.Headers ["User-Agent"] = "Mozilla/5.0 nordaBex_ANDROID (compatible; MSIE 10.0; Windows NT 6.2; WOW64; Trident/6.0)";
-						string xml = x.DownloadString (strcon);
+						string xml;
+						try {
+							xml = x.DownloadString (strcon);
+						} catch (WebException) {
+							Toast.MakeText (this, Resources.GetString (Resource.String.error), ToastLength.Long).Show ();
+							return;
+						}
 						if (xml.Contains ("okmember")) {							
 							editor.PutString ("xmlname", MD5.GetMd5String (mail.Text) + ".xml");
 							editor.PutString ("favori", prefs.GetString ("portal", "")+"&tip=favori&url="+root+"data/" + MD5.GetMd5String (mail.Text) + ".xml");

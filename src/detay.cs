@@ -50,6 +50,7 @@ namespace nordaBex
 				aciklama ="Sistemin oynatabileceği formatta video yok!";
 				logo = root+"resimler/novideo.png";
 				stream = root+"novideo.mp4";
+				parsed_data.Add (new Portallar { Baslik = baslik, Stream = stream });
 			} else {
 				baslik = parsed_data[0].Baslik;
 				aciklama = parsed_data[0].Aciklama;

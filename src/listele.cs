@@ -110,7 +110,15 @@ namespace nordaBex
                             alinandata = Regex.Replace(alinandata, "Arama Modulleri", this.Resources.GetString(Resource.String.ttr641));
                             alinandata = Regex.Replace(alinandata, "Radyolar", this.Resources.GetString(Resource.String.ttr68));
                                 
-                            tableItems = JsonConvert.DeserializeObject<List<Portallar>>(alinandata);
+                            try
+                            {
+                                tableItems = JsonConvert.DeserializeObject<List<Portallar>>(alinandata);
+                            }
+                            catch (JsonException)
+                            {
+                                Toast.MakeText(this, this.Resources.GetString(Resource.String.ttr69), ToastLength.Long).Show();
+                                return;
+                            }
                             // This runs on the text after the case-sensitive "Portallar"
                             // replacement, so it matches only other casings that remain.
                             if (alinandata.ToLower().Contains("portallar") == true)
@@ -141,7 +149,7 @@ namespace nordaBex
                             XmltableItems = (Items)serializer.Deserialize(stream);
                             // logo_30x30 fills both Logo and Resim. Markup is stripped from the
                             // description the same way as from JSON text.
-                            tableItems = XmltableItems.channel.ConvertAll(x => new Portallar { Baslik = x.title, Logo= x.logo_30x30, Playlist = x.playlist_url, Stream = x.stream_url, Aciklama = Regex.Replace(x.description, "<.*?>", String.Empty),Resim = x.logo_30x30,Koruma = x.Koruma, search_on = x.search_on });
+                            tableItems = XmltableItems.channel.ConvertAll(x => new Portallar { Baslik = x.title, Logo= x.logo_30x30, Playlist = x.playlist_url, Stream = x.stream_url, Aciklama = Regex.Replace(x.description ?? "", "<.*?>", String.Empty),Resim = x.logo_30x30,Koruma = x.Koruma, search_on = x.search_on });
                             // The filter depends on the saved start page, not on the current url.
                             // Koruma must be null, empty or exactly "False" for an entry to stay.
                             if (mySharedPreferences.GetString("acilis_sayfam", "").Contains("filter=var") == true)
@@ -221,7 +229,16 @@ namespace nordaBex
                 if (item.Stream != "")
                 {
                     parser pars = new parser();
-                    List<Portallar> parsedItem = pars.coz(item);
+                    List<Portallar> parsedItem;
+                    try
+                    {
+                        parsedItem = pars.coz(item);
+                    }
+                    catch (WebException)
+                    {
+                        Toast.MakeText(this, this.Resources.GetString(Resource.String.error), ToastLength.Long).Show();
+                        parsedItem = new List<Portallar>();
+                    }
                     // The parsed list is passed to detay as JSON. The player choice uses the first
                     // element of the round-tripped copy.
                     string parsed_data = JsonConvert.SerializeObject(parsedItem);
@@ -349,11 +366,18 @@ namespace nordaBex
                     if (item.ToString() == this.Resources.GetString(Resource.String.ttr53))
                         link = root + "main/favekle.php?mac=" + mySharedPreferences.GetString("android_id", "") + "&xmlname=" + mySharedPreferences.GetString("xmlname", "") + "&isim=" + System.Net.WebUtility.UrlEncode(tableitem.Baslik.Replace("//", "")) + "&resim=" + System.Net.WebUtility.UrlEncode(tableitem.Logo.Replace("http://", "")) + "&stream=" + System.Net.WebUtility.UrlEncode(tableitem.Stream.Replace("http://", "")) + "&aciklama=" + System.Net.WebUtility.UrlEncode(tableitem.Aciklama.Replace("//", ""));
                     else
-                        link = root + "/main/favekle.php?mac=" + mySharedPreferences.GetString("android_id", "") + "&koruma=true&xmlname=" + mySharedPreferences.GetString("xmlname", "") + "&isim=" + System.Net.WebUtility.UrlEncode(tableitem.Baslik.Replace("//", "")) + "&resim=" + System.Net.WebUtility.UrlEncode(tableitem.Logo.Replace("http://", "")) + "&stream=" + System.Net.WebUtility.UrlEncode(tableitem.Stream.Replace("http://", "")) + "&aciklama=" + System.Net.WebUtility.UrlEncode(tableitem.Aciklama.Replace("//", ""));
+                        link = root + "main/favekle.php?mac=" + mySharedPreferences.GetString("android_id", "") + "&koruma=true&xmlname=" + mySharedPreferences.GetString("xmlname", "") + "&isim=" + System.Net.WebUtility.UrlEncode(tableitem.Baslik.Replace("//", "")) + "&resim=" + System.Net.WebUtility.UrlEncode(tableitem.Logo.Replace("http://", "")) + "&stream=" + System.Net.WebUtility.UrlEncode(tableitem.Stream.Replace("http://", "")) + "&aciklama=" + System.Net.WebUtility.UrlEncode(tableitem.Aciklama.Replace("//", ""));
                     // The reply is discarded. The toast follows any request that did not throw,
                     // whatever the server answered.
-                    webClient.DownloadData(link);
-                    Toast.MakeText(this, tableitem.Baslik + this.Resources.GetString(Resource.String.ttr67), ToastLength.Long).Show();
+                    try
+                    {
+                        webClient.DownloadData(link);
+                        Toast.MakeText(this, tableitem.Baslik + this.Resources.GetString(Resource.String.ttr67), ToastLength.Long).Show();
+                    }
+                    catch (WebException)
+                    {
+                        Toast.MakeText(this, this.Resources.GetString(Resource.String.error), ToastLength.Long).Show();
+                    }
                 }
                 else
                     Toast.MakeText(this, this.Resources.GetString(Resource.String.ttr49), ToastLength.Long).Show();
@@ -363,8 +387,15 @@ namespace nordaBex
                 WebClient webClient = new WebClient();
                 webClient.Headers["User-Agent"] = "Mozilla/5.0 nordaBex_ANDROID (compatible; MSIE 10.0; Windows NT 6.2; WOW64; Trident/6.0)";
                 string link = root + "main/favsil.php?mac=" + mySharedPreferences.GetString("android_id", "") + "&xmlname=" + mySharedPreferences.GetString("xmlname", "") + "&stream=" + System.Net.WebUtility.UrlEncode(tableitem.Stream.Replace("http://", ""));
-                webClient.DownloadData(link);
+                try
+                {
+                    webClient.DownloadData(link);
                     Toast.MakeText(this, tableitem.Baslik + this.Resources.GetString(Resource.String.ttr50), ToastLength.Long).Show();
+                }
+                catch (WebException)
+                {
+                    Toast.MakeText(this, this.Resources.GetString(Resource.String.error), ToastLength.Long).Show();
+                }
             }
             return true;
         }

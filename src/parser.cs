@@ -942,14 +942,13 @@ namespace nordaBex
                     string web = cek( film_data.Stream);
                     Match video = Regex.Match(web, "'file': '(.*?)'");
                     
-                    // Auto-redirect is turned off so the Location header can be read. If the
-                    // response has no Location header, location is null and Contains throws
-                    // NullReferenceException.
+                    // Auto-redirect is turned off so the Location header can be read. A response
+                    // without a Location header gives no entry.
                     HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(video.Groups[1].Value);
                     req.AllowAutoRedirect = false;
                     HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
                     string location = resp.Headers["Location"];
-                    if (location.Contains("http:"))
+                    if (location != null && location.Contains("http:"))
                         {
                         Portallar sub_menu = new Portallar();
                         sub_menu.Baslik = film_data.Baslik;

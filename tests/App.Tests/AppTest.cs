@@ -54,6 +54,14 @@ namespace App.Tests
 
         protected static void Start() => Device.Launch(typeof(nordaBex.SplashActivity).Assembly);
 
+        // Runs a step with the network down: the proxy that every request goes through is a closed port.
+        protected static void Offline(Action step)
+        {
+            var proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
+            try { step(); } finally { WebRequest.DefaultWebProxy = proxy; }
+        }
+
         protected static ISharedPreferences Prefs => Device.Top.GetSharedPreferences("RunningAssistant.preferences", FileCreationMode.Private);
 
         protected static string Screen => Device.Top.GetType().Name;

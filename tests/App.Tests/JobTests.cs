@@ -40,6 +40,8 @@ namespace App.Tests
         {
             Start();
             Row(1);
+            Offline(() => Row(2));
+            Assert.Equal(new[] { S(R.error) }, Device.Toasts);
             Row(0);
             Assert.Equal("detay", Screen);
             Assert.Equal("Kısa bir film", Device.Find<TextView>("AciklamaText").Text);
@@ -97,10 +99,14 @@ namespace App.Tests
             Row(1);
             Device.Hold(0, S(R.ttr53));
             Device.Hold(2, S(R.ttr56));
+            Offline(() => Device.Hold(1, S(R.ttr53)));
+            Assert.Equal(S(R.error), Device.Toasts.Last());
             var file = Path.Combine(State, MemberFavourites);
             Assert.Contains("<protected>True</protected>", File.ReadAllText(file));
             Device.Menu(S(R.ttr53));
             Assert.Equal(new[] { "Kısa Film" }, Rows());
+            Offline(() => Device.Hold(0, S(R.ttr53_2)));
+            Assert.Equal(S(R.error), Device.Toasts.Last());
             Assert.Equal(new[] { S(R.ttr53_2) }, Device.Hold(0, S(R.ttr53_2)));
             Assert.Equal("Kısa Film" + S(R.ttr50), Device.Toasts.Last());
             Assert.DoesNotContain("Kısa Film", File.ReadAllText(file));

@@ -68,6 +68,14 @@ namespace App.Tests
         }
 
         [Fact]
+        public void Myvideo_gives_no_entry_when_its_file_address_does_not_redirect()
+        {
+            Write("web/embed.myvideo.az/v1", "'file': 'http://files.myvideo.az/v1.mp4'");
+            Write("web/files.myvideo.az/v1.mp4", "video");
+            Assert.Empty(Coz("http://embed.myvideo.az/v1"));
+        }
+
+        [Fact]
         public void Other_links_pass_through_and_handlers_that_keep_stream_check_add_the_link_after_their_result()
         {
             Assert.Equal(new[] { "http://tv.example/film.mp4" }, Coz("http://tv.example/film.mp4").Select(s => s.Stream));

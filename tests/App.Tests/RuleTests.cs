@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.NetworkInformation;
 using Android.Host;
 using Android.Widget;
@@ -19,9 +18,7 @@ namespace App.Tests
         [Fact]
         public void Start_toasts_an_error_when_the_address_service_fails()
         {
-            var proxy = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
-            try { Start(); } finally { WebRequest.DefaultWebProxy = proxy; }
+            Offline(Start);
             Assert.Equal("SplashActivity", Screen);
             Assert.Equal(new[] { S(NetworkInterface.GetIsNetworkAvailable() ? R.error : R.error1) }, Device.Toasts);
         }
@@ -79,10 +76,12 @@ namespace App.Tests
         [Fact]
         public void Text_without_a_list_toasts_ttr69_and_an_empty_start_page_toasts_ttr70()
         {
+            Write("t/error.html", "<h1>The stream is down</h1>");
             Start();
             Open(typeof(listele), Root + "android/version");
             Open(typeof(listele), Root + "missing.xml");
-            Assert.Equal(new[] { S(R.ttr69), S(R.ttr69) }, Device.Toasts);
+            Open(typeof(listele), Root + "t/error.html");
+            Assert.Equal(new[] { S(R.ttr69), S(R.ttr69), S(R.ttr69) }, Device.Toasts);
             SetPref("acilis_sayfam", "");
             Start();
             Assert.Equal(new[] { S(R.ttr70) }, Device.Toasts);
@@ -149,7 +148,9 @@ namespace App.Tests
             Type("editTextmail", "uye@example.com");
             Type("editTextparola", "54321");
             Tap("button_giris_ayar");
-            Assert.Equal(new[] { S(R.mailandpassisempty), S(R.mailandpassisempty), S(R.mailalreadyused) }, Device.Toasts);
+            Type("editTextparola", "12345");
+            Offline(() => Tap("button_giris_ayar"));
+            Assert.Equal(new[] { S(R.mailandpassisempty), S(R.mailandpassisempty), S(R.mailalreadyused), S(R.error) }, Device.Toasts);
             Assert.Equal("ayarlar", Screen);
             Assert.Equal("notmember", Prefs.GetString("xmlname", null));
         }
