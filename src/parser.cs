@@ -259,11 +259,11 @@ namespace nordaBex
 
                     string[] link_detay;
                     int say;
-                    if (eval_text_vidag_text.Contains("eval"))
+                    if (eval_text_vidag_text.Contains("eval") && Regex.Match(eval_text_vidag_text, "'([a-zA-Z0-9_|]{30,})'").Groups[1].Value.Split('|').Length > 110)
                     {
                         // The packed eval script holds a pipe-separated word list. The word list
-                        // must have at least 111 entries, or the fixed indexes 39 and 110 throw
-                        // IndexOutOfRangeException.
+                        // is used only with at least 111 entries, for the fixed indexes 39 and
+                        // 110.
                         string[] streaming_data_vidag = Regex.Match(eval_text_vidag_text, "'([a-zA-Z0-9_|]{30,})'").Groups[1].Value.Split('|');
                         // Host comes from the first img src on the page. Each link is
                         // host/word/v.mp4, listed in the order SD then HD to match link_detay.
@@ -272,7 +272,7 @@ namespace nordaBex
                     }
                     else
                     {
-                        // With no packed script, one placeholder entry labelled "Video Yok" is
+                        // With no usable packed script, one placeholder entry labelled "Video Yok" is
                         // listed. link_detay must stay the same length as link_vidag, because they
                         // are indexed together by say.
                         link_vidag = new string[] { "http://media-files.example/novideo.mp4" };
