@@ -259,12 +259,11 @@ namespace nordaBex
 
                     string[] link_detay;
                     int say;
-                    if (eval_text_vidag_text.Contains("eval") && Regex.Match(eval_text_vidag_text, "'([a-zA-Z0-9_|]{30,})'").Groups[1].Value.Split('|').Length > 110)
+                    // The packed eval script holds a pipe-separated word list. The word list
+                    // is used only with at least 111 entries, for the fixed indexes 39 and 110.
+                    string[] streaming_data_vidag = Regex.Match(eval_text_vidag_text, "'([a-zA-Z0-9_|]{30,})'").Groups[1].Value.Split('|');
+                    if (eval_text_vidag_text.Contains("eval") && streaming_data_vidag.Length > 110)
                     {
-                        // The packed eval script holds a pipe-separated word list. The word list
-                        // is used only with at least 111 entries, for the fixed indexes 39 and
-                        // 110.
-                        string[] streaming_data_vidag = Regex.Match(eval_text_vidag_text, "'([a-zA-Z0-9_|]{30,})'").Groups[1].Value.Split('|');
                         // Host comes from the first img src on the page. Each link is
                         // host/word/v.mp4, listed in the order SD then HD to match link_detay.
                         link_vidag = new string[] { "http://" + regex_image_vidag.Groups[1].Value + "/" + streaming_data_vidag[39] + "/v.mp4", "http://" + regex_image_vidag.Groups[1].Value + "/" + streaming_data_vidag[110] + "/v.mp4" };
