@@ -8,7 +8,6 @@ using System;
 using Android.Graphics.Drawables;
 using System.Net;
 using System.Text;
-using System.Text;
 using Android.Accounts;
 using System.Threading;
 using Android.Provider;
@@ -35,7 +34,7 @@ namespace nordaBex
 
 				ISharedPreferences mSharedPreference=GetSharedPreferences("RunningAssistant.preferences", FileCreationMode.Private);
 
-				ISharedPreferencesEditor arg=mSharedPreference.Edit();
+				ISharedPreferencesEditor editor=mSharedPreference.Edit();
 
 				WebClient adres = new WebClient();
 				adres.Headers ["User-Agent"] = "Mozilla/5.0 nordaBex_ANDROID (compatible; MSIE 10.0; Windows NT 6.2; WOW64; Trident/6.0)";
@@ -51,22 +50,22 @@ namespace nordaBex
 
 					// Change some preferences
 					//Ana Sayfa
-					arg.PutString("root",domainname);
+					editor.PutString("root",domainname);
 
 					if(!(mSharedPreference.Contains("acilis_sayfam"))) {
-						arg.PutString("password", "nordabex");
-						arg.PutString("acilis_sayfam", domainname + "main/vip.php?mac=" + mSharedPreference.GetString ("android_id", "")+"&filter=var");
-						arg.PutString("portal",domainname + "main/vip.php?mac=" + mSharedPreference.GetString ("android_id", "")+"&filter=var");
-						arg.PutString("favori","notmember");
-						arg.PutString("mail",this.Resources.GetString(Resource.String.Mail));
-						arg.PutString("xmlname", "notmember");
-						arg.PutString("yerelxmladresigir","nordabex.xml");
+						editor.PutString("password", "nordabex");
+						editor.PutString("acilis_sayfam", domainname + "main/vip.php?mac=" + mSharedPreference.GetString ("android_id", "")+"&filter=var");
+						editor.PutString("portal",domainname + "main/vip.php?mac=" + mSharedPreference.GetString ("android_id", "")+"&filter=var");
+						editor.PutString("favori","notmember");
+						editor.PutString("mail",this.Resources.GetString(Resource.String.Mail));
+						editor.PutString("xmlname", "notmember");
+						editor.PutString("yerelxmladresigir","nordabex.xml");
 					}
 
 
-					arg.PutString ("ver_check_flag", ""); //Versiyon kontrolde bunu yolluyordun resetlesin diye
+					editor.PutString ("ver_check_flag", ""); //Versiyon kontrolde bunu yolluyordun resetlesin diye
 
-					arg.Commit ();
+					editor.Commit ();
 					System.Threading.Thread.Sleep (200);
 					StartActivity (typeof(listele));
 				} 
