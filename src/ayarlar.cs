@@ -77,11 +77,11 @@ namespace nordaBex
 					if (! (mail.Text == Resources.GetString (Resource.String.notmember) || parola.Text == Resources.GetString (Resource.String.empty)) && mail.Text.Contains ("@")) {
 						// control from the server now -> whether the mail and password are correct (mail and power already exist in the srever but not activated)
 						string strcon = root+"check/check.php?mac="+prefs.GetString ("android_id", "")+"&mail="+System.Uri.EscapeDataString (mail.Text)+"&parola="+System.Uri.EscapeDataString (parola.Text);
-						WebClient x = new WebClient ();
-						x.Headers ["User-Agent"] = "Mozilla/5.0 nordaBex_ANDROID (compatible; MSIE 10.0; Windows NT 6.2; WOW64; Trident/6.0)";
+						WebClient webClient = new WebClient ();
+						webClient.Headers ["User-Agent"] = "Mozilla/5.0 nordaBex_ANDROID (compatible; MSIE 10.0; Windows NT 6.2; WOW64; Trident/6.0)";
 						string xml;
 						try {
-							xml = x.DownloadString (strcon);
+							xml = webClient.DownloadString (strcon);
 						} catch (WebException) {
 							Toast.MakeText (this, Resources.GetString (Resource.String.error), ToastLength.Long).Show ();
 							return;
@@ -106,7 +106,6 @@ namespace nordaBex
 					editor.PutString ("mail", Resources.GetString (Resource.String.notmember));// clears the mailadress
 					editor.PutString ("xmlname", "notmember");
 					editor.PutString ("acilis_sayfam", prefs.GetString ("portal", ""));
-					editor.Commit ();
 					editor.Commit ();
 					this.Finish ();
 					StartActivity (typeof(listele));
