@@ -74,7 +74,7 @@ namespace nordaBex
 				oynatilacaklar.Add(x.Baslik);
 			}
 			Spinner spinner = FindViewById<Spinner> (Resource.Id.KalitePicker);
-			spinner.ItemSelected += new EventHandler<AdapterView.ItemSelectedEventArgs> (spinner_ItemSelected);
+			spinner.ItemSelected += spinner_ItemSelected;
 			ArrayAdapter<string> dataAdapter = new ArrayAdapter<string> (this, Android.Resource.Layout.SimpleSpinnerItem, oynatilacaklar);
 			dataAdapter.SetDropDownViewResource (Android.Resource.Layout.SimpleSpinnerDropDownItem);
 			spinner.Adapter = dataAdapter;
